@@ -151,6 +151,7 @@ public class MainScript : MonoBehaviour
 			// Set before LoadLevel so the loading overlay can be drawn while the next scene loads;
 			// it is cleared again once no level is loading.
 			TextureLoadingScreenOn= true;
+			ShowInterstitialAfterPlayIsPressed= true;
 			
 			Application.LoadLevel("PreSelectLevel");
         }

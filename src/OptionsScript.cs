@@ -57,6 +57,8 @@ public class OptionsScript : MonoBehaviour {
 	
 	GUI.DrawTexture(new Rect(sw * x,sh * 0.4f,sw * y,sh * z),TextureSound);	
 	
+	GUI.DrawTexture(new Rect(sw * x,sh * 0.53f,sw * y,sh * z),TextureSteering);
+	
         // Make the OnOff, Music button. if it is pressed, music sound enable or disable
         if (GUI.Button(new Rect((sw * (x + 0.19f)), (sh * 0.25f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonMusic))
         {
@@ -100,6 +102,25 @@ public class OptionsScript : MonoBehaviour {
 				StyleButtonSound.normal.background = (Texture2D)TextureOnImage;  
 				PlayerPrefs.SetInt ("SFX",1);
 			}
+        }
+		
+		// Make the Tilt and Wheel buttons. the chosen steering is saved and read when a level is loaded
+        if (GUI.Button(new Rect((sw * (x + 0.19f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonTilt))
+        {
+			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
+			
+			PlayerPrefs.SetInt("Steering",SteeringModeType.Tilt);
+			StyleButtonTilt.normal.background = (Texture2D)TextureTiltOn;
+			StyleButtonWheel.normal.background = (Texture2D)TextureWheelOff;
+        }
+		
+        if (GUI.Button(new Rect((sw * (x + 0.27f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonWheel))
+        {
+			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
+			
+			PlayerPrefs.SetInt("Steering",SteeringModeType.Wheel);
+			StyleButtonTilt.normal.background = (Texture2D)TextureTiltOff;
+			StyleButtonWheel.normal.background = (Texture2D)TextureWheelOn;
         }
 		
 		// Make the Back button. if it is pressed, the PreSelectLevel scene is loaded
