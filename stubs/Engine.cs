@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): its objects, components, messages, frames,
 // coroutines and scene loads, as the game's scripts and the host call them. Not the engine: no
-// rendering and no physics. Engine is the stand-in's own part, the loop that the host drives.
+// rendering, and no physics but a body moving at its velocity. Engine is the stand-in's own part,
+// the loop that the host drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -238,6 +239,13 @@ namespace UnityEngine
 			Time.deltaTime = Step * Time.timeScale;
 			if (Time.deltaTime > 0)
 				SendAll("FixedUpdate");
+			foreach (GameObject gameObject in Objects)
+				foreach (Rigidbody body in gameObject.Components.FindAll(component => component is Rigidbody))
+				{
+					gameObject.transform.position.x += body.velocity.x * Time.deltaTime;
+					gameObject.transform.position.y += body.velocity.y * Time.deltaTime;
+					gameObject.transform.position.z += body.velocity.z * Time.deltaTime;
+				}
 			SendAll("Update");
 			foreach (Routine routine in Routines.ToArray())
 			{
