@@ -103,8 +103,7 @@ public class Game
 			GUITexture texture = gameObject.GetComponent<GUITexture>();
 			if (texture != null)
 				yield return string.Format("GUITexture {0} ({1:0.#}, {2:0.#}, {3:0.#}, {4:0.#}) from the bottom-left", gameObject.name,
-					gameObject.transform.position.x * UnityEngine.Screen.width + texture.pixelInset.x,
-					gameObject.transform.position.y * UnityEngine.Screen.height + texture.pixelInset.y, texture.pixelInset.width, texture.pixelInset.height);
+					texture.ScreenRect.x, texture.ScreenRect.y, texture.ScreenRect.width, texture.ScreenRect.height);
 			if (gameObject.name == "Main Camera")
 				yield return string.Format("Camera at ({0:0.#}, {1:0.#}, {2:0.#}) turned ({3:0.#}, {4:0.#}, {5:0.#})", gameObject.transform.position.x, gameObject.transform.position.y,
 					gameObject.transform.position.z, gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z);

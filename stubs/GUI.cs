@@ -36,14 +36,21 @@ namespace UnityEngine
 		public Rect pixelInset;
 
 		/// <summary>
-		/// Tests a screen point, counted from the bottom-left, against the rect at
-		/// transform.position x screen size + pixelInset.
+		/// Stand-in only: the rect on screen, counted from the bottom-left, at transform.position x
+		/// screen size + pixelInset.
 		/// </summary>
+		public Rect ScreenRect
+		{
+			get
+			{
+				Vector3 position = transform.position;
+				return new Rect(position.x * Screen.width + pixelInset.x, position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+			}
+		}
+
 		public bool HitTest(Vector3 screenPosition)
 		{
-			Vector3 position = transform.position;
-			Rect rect = new Rect(position.x * Screen.width + pixelInset.x, position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
-			return rect.Contains(new Vector2(screenPosition.x, screenPosition.y));
+			return ScreenRect.Contains(new Vector2(screenPosition.x, screenPosition.y));
 		}
 	}
 
