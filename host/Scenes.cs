@@ -6,6 +6,8 @@ using UnityEngine;
 
 public static class Scenes
 {
+	public static readonly string[] WheelColliderTags = { "ColliderLeftFront", "ColliderLeftRear", "ColliderRightFront", "ColliderRightRear" };
+
 	public static void Register()
 	{
 		Engine.Scenes["Main"] = Main;
@@ -37,7 +39,7 @@ public static class Scenes
 		new GameObject("LapTimeManager").AddComponent<LapTimeManagerScript>();
 		new GameObject("Main Camera").AddComponent<CameraScript>();
 		new GameObject("Car0").AddComponent<Rigidbody>();
-		foreach (string tag in new[] { "ColliderLeftFront", "ColliderLeftRear", "ColliderRightFront", "ColliderRightRear" })
+		foreach (string tag in WheelColliderTags)
 			new GameObject(tag) { tag = tag }.AddComponent<Collider>();
 		Script<TargetSlotScript>("TargetSlot");
 		PlacedGUITexture("ButtonBrake", 0.72f, 0.01f, 100);

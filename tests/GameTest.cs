@@ -54,10 +54,18 @@ public abstract class GameTest
 		Game.Click(220, 120);
 	}
 
+	/// <summary>
+	/// All four wheels enter the target slot, with no frame after.
+	/// </summary>
+	protected void EnterAllFourWheels()
+	{
+		foreach (string tag in Scenes.WheelColliderTags)
+			Game.Enter(tag);
+	}
+
 	protected void ParkStopped()
 	{
-		foreach (string tag in new[] { "ColliderLeftFront", "ColliderLeftRear", "ColliderRightFront", "ColliderRightRear" })
-			Game.Enter(tag);
+		EnterAllFourWheels();
 		Game.Wait(0.02f);
 	}
 }

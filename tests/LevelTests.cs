@@ -39,8 +39,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void PauseIsRefusedOnceTheResultsLoadBegan()
 	{
-		foreach (string tag in new[] { "ColliderLeftFront", "ColliderLeftRear", "ColliderRightFront", "ColliderRightRear" })
-			Game.Enter(tag);
+		EnterAllFourWheels();
 		Game.Click(760, 40);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("Results", Game.Scene);
