@@ -61,7 +61,8 @@ public class TouchInputScript : MonoBehaviour
 	
 	public float NewRotationAngleInDegrees;
 	public float RotationAngleInDegrees;
-	public float PreviousRotationAngleInDegrees;
+	// Below 0 while the wheel is not held.
+	public float PreviousRotationAngleInDegrees = -1;
 	
 	public float MaximumAngle;
 	
@@ -266,6 +267,8 @@ public class TouchInputScript : MonoBehaviour
 							// Vector3.Angle is unsigned (0 to 180) and measured from straight up,
 							// so which side of the centre the touch is on comes from posX below.
 							NewRotationAngleInDegrees = Vector3.Angle(new Vector3(0, 1, 0), new Vector3(posX, posY, 0));
+							// A grab that begins this frame has turned nothing yet.
+							if(PreviousRotationAngleInDegrees < 0) PreviousRotationAngleInDegrees = NewRotationAngleInDegrees;
 							
 							// Only the change since the last frame is applied, so a grab that
 							// starts off-centre does not make the wheel jump.
@@ -318,13 +321,15 @@ public class TouchInputScript : MonoBehaviour
 						// example, 5 * 0.02 = 0.1 closes 10% of the gap. Because deltaTime is 0
 						// while timeScale is 0, the wheel holds still during pause.
 						RotationAngleInDegrees = Mathf.Lerp(RotationAngleInDegrees, 0, RevertSpeed * Time.deltaTime);
-						// This keeps the next grab's delta measured from where the wheel came to
-						// rest.
-						PreviousRotationAngleInDegrees = RotationAngleInDegrees;
+						// This marks the wheel as let go (Vector3.Angle is never below 0), so the
+						// next grab measures its change from its own first touch angle.
+						PreviousRotationAngleInDegrees = -1;
 						TextureWheelRotAngle = RotationAngleInDegrees;
 					}
 					
-					if(SteeringWheelType == ClassSteeringWheelTypes.Half)
+					// With no finger down the half wheel reverts below, so here only fingers off
+					// the wheel revert it.
+					if(SteeringWheelType == ClassSteeringWheelTypes.Half && Input.touchCount > 0)
 					{
 						TurningRatio = Mathf.Lerp(TurningRatio, 0, RevertSpeed * Time.deltaTime);
 						TextureWheelRotAngle = TurningRatio * MaximumAngle;

@@ -59,6 +59,15 @@ public class LevelTests : GameTest
 		Assert.False(input.BrakePedalTouched || input.GasPedalTouched);
 		Game.Wait(2);
 		Assert.InRange(input.TurningRatio, 0, 0.0001f);
+		Game.Touch(244, 116);
+		Assert.InRange(input.TurningRatio, 0, 0.0001f);
+	}
+
+	[Fact]
+	public void FirstGrabAwayFromTheTopDoesNotTurnTheWheel()
+	{
+		Game.Touch(244, 116);
+		Assert.Equal(0, Find<TouchInputScript>("TouchInput").TurningRatio);
 	}
 
 	[Fact]
