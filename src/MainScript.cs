@@ -325,12 +325,11 @@ public class MainScript : MonoBehaviour
 	
 	public void DrawCreditsWindow() 
 	{
-		float BaseFontSize = FontSizeBasePopUpWindow_MoldPapa;
-		float uField = 800;
+		float scalingFactorWidth = 800;
 		
-		// Scale against an 800-pixel reference width; e.g. 1600 wide gives x = 2 and a font size
-		// of 40.
-		float x = UnityEngine.Screen.width / uField;
+		// Scale against an 800-pixel reference width; e.g. 1600 wide gives a factor of 2 and a font
+		// size of 40.
+		float scalingFactorFontSize = UnityEngine.Screen.width / scalingFactorWidth;
 		
 		// Changing the shared skin's label style affects every user of SkinCreditsWindow; padding
 		// follows window width so text keeps its place on any screen.
@@ -338,7 +337,7 @@ public class MainScript : MonoBehaviour
 		SkinCreditsWindow.label.padding.top= (int)(CreditsWindowRect.width *0.03f);
 		SkinCreditsWindow.label.padding.left= (int)(CreditsWindowRect.width *0.1f);
 		SkinCreditsWindow.label.padding.right= (int)(CreditsWindowRect.width *0.12f);
-		SkinCreditsWindow.label.fontSize=(int)(BaseFontSize * x);
+		SkinCreditsWindow.label.fontSize=(int)(FontSizeBasePopUpWindow_MoldPapa * scalingFactorFontSize);
 
 		string Mytext= "Programming and design:\nTelnevo\n\nMusic:\nZenverel";
 		
@@ -356,10 +355,10 @@ public class MainScript : MonoBehaviour
 	
 	public void DrawCookieWindow() 
 	{
-		float uField = 800;
+		float scalingFactorWidth = 800;
 		
 		// Same 800-pixel reference as the credits window; at 800 wide the font is 18.
-		float y = UnityEngine.Screen.width / uField;
+		float scalingFactorFontSize = UnityEngine.Screen.width / scalingFactorWidth;
 		
 		SkinCookieWindow.label.alignment = TextAnchor.MiddleLeft;
 		SkinCookieWindow.label.padding.top= (int)(CookieWindowRect.width *0);
@@ -367,7 +366,7 @@ public class MainScript : MonoBehaviour
 		// Right padding of 25% keeps the text clear of the two buttons, which start at 83% of the
 		// width.
 		SkinCookieWindow.label.padding.right= (int)(CookieWindowRect.width *0.25f);
-		SkinCookieWindow.label.fontSize=(int)((20 * y) *0.9f);
+		SkinCookieWindow.label.fontSize=(int)((FontSizeBasePopUpWindow_MoldPapa * scalingFactorFontSize) *0.9f);
 
 		string Mytext= "This app use device identifiers to personalise content and ads.";
 		GUI.Label (new Rect(0,0,CookieWindowRect.width, CookieWindowRect.height),Mytext,SkinCookieWindow.label);
