@@ -253,14 +253,14 @@ public class MainScript : MonoBehaviour
 				Application.OpenURL(ListOfMyGameAddresses[MyAdIndex]);
 			
 			// Pivot is the centre of the tile; e.g. at 1280x720 it is (1011.2, 234).
-			Vector2 aVector= new Vector2(xPosMyAd + ((sw * 0.12f) / 2),yPosMyAd + ((sh * 0.21f) / 2));
+			Vector2 pivot= new Vector2(xPosMyAd + wMyAd / 2,yPosMyAd + hMyAd / 2);
 
 			if(!CalledJiggleMyAd)
 				StartCoroutine(JiggleMyAd());		
 			
 			// Rotation affects every GUI call after it in this OnGUI pass, so the tile must stay
 			// the last thing drawn.
-			GUIUtility.RotateAroundPivot(RotationAngle, aVector);
+			GUIUtility.RotateAroundPivot(RotationAngle, pivot);
 				
 			GUI.DrawTexture(new Rect(xPosMyAd,yPosMyAd,wMyAd,hMyAd),ListOfMyAdImages[MyAdIndex],ScaleMode.ScaleToFit,true,0);
 		}

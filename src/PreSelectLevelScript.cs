@@ -50,11 +50,11 @@ public class PreSelectLevelScript : MonoBehaviour
 		
 		float xButtons=0.15f;
 		float yButtons=0.14f;
-		float OvXButtons=0.19f;
+		float xPosButtons=0.19f;
 		
 		//BUTTONS
 		//LEVELS
-		if  (GUI.Button(new Rect(sw*OvXButtons,sh*0.31f,sw*xButtons,sh*yButtons), "",StyleButtonLevels))
+		if  (GUI.Button(new Rect(sw*xPosButtons,sh*0.31f,sw*xButtons,sh*yButtons), "",StyleButtonLevels))
 			{
 			// SFX defaults to 1, so clicks sound unless the player turned them off. The isPlaying
 			// check keeps rapid clicks from restarting the sound.
@@ -66,7 +66,7 @@ public class PreSelectLevelScript : MonoBehaviour
 			}
 		
 		//OPTIONS
-		if  (GUI.Button(new Rect(sw*OvXButtons,sh*0.445f,sw*xButtons,sh*yButtons), "",StyleButtonOptions))
+		if  (GUI.Button(new Rect(sw*xPosButtons,sh*0.445f,sw*xButtons,sh*yButtons), "",StyleButtonOptions))
 			{
 			if(PlayerPrefs.GetInt("SFX",1) != 0)
    				if(!ClickSoundAudioSource.isPlaying) ClickSoundAudioSource.Play();
@@ -74,7 +74,7 @@ public class PreSelectLevelScript : MonoBehaviour
 			}
 		
 		//BACK
-		if  (GUI.Button(new Rect(sw*OvXButtons,sh*0.58f,sw*xButtons,sh*yButtons), "",StyleButtonBack))
+		if  (GUI.Button(new Rect(sw*xPosButtons,sh*0.58f,sw*xButtons,sh*yButtons), "",StyleButtonBack))
 			{
 			if(PlayerPrefs.GetInt("SFX",1) != 0)
    				if(!ClickSoundAudioSource.isPlaying) ClickSoundAudioSource.Play();
@@ -109,7 +109,7 @@ public class PreSelectLevelScript : MonoBehaviour
 			// many entries in the same order.
 			if  (GUI.Button(new Rect(MainScript.xPosMyAd,MainScript.yPosMyAd,MainScript.wMyAd,MainScript.hMyAd), "",StyleButtonEmpty)) Application.OpenURL(ListOfMyGameAddresses[MyAdIndex]);
 			
-			Vector2 pivot=new Vector2(MainScript.xPosMyAd+sw*0.12f/2,MainScript.yPosMyAd+sh*0.21f/2);
+			Vector2 pivot=new Vector2(MainScript.xPosMyAd+MainScript.wMyAd/2,MainScript.yPosMyAd+MainScript.hMyAd/2);
 			if(!CalledJiggleMyAd) StartCoroutine(JiggleMyAd());
 			// The rotation applies to everything drawn after it in this OnGUI pass, so the ad
 			// image must stay the last thing drawn.
