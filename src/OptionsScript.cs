@@ -49,18 +49,18 @@ public class OptionsScript : MonoBehaviour {
 	
 	GUI.DrawTexture(new Rect(sw * 0.325f ,sh * 0,sw * 0.36f,sh *0.17f),TextureOptionsImage);
 		
-	float x = 0.23f ;
-	float y =  0.2f ;
-	float z = 0.1f ;
+	float xPosLabelRatio = 0.23f ;
+	float wLabelRatio =  0.2f ;
+	float hLabelRatio = 0.1f ;
 	
-  	GUI.DrawTexture(new Rect(sw * x,sh * 0.27f,sw * y,sh * z),TextureMusic);
+  	GUI.DrawTexture(new Rect(sw * xPosLabelRatio,sh * 0.27f,sw * wLabelRatio,sh * hLabelRatio),TextureMusic);
 	
-	GUI.DrawTexture(new Rect(sw * x,sh * 0.4f,sw * y,sh * z),TextureSound);	
+	GUI.DrawTexture(new Rect(sw * xPosLabelRatio,sh * 0.4f,sw * wLabelRatio,sh * hLabelRatio),TextureSound);	
 	
-	GUI.DrawTexture(new Rect(sw * x,sh * 0.53f,sw * y,sh * z),TextureSteering);
+	GUI.DrawTexture(new Rect(sw * xPosLabelRatio,sh * 0.53f,sw * wLabelRatio,sh * hLabelRatio),TextureSteering);
 	
         // Make the OnOff, Music button. if it is pressed, music sound enable or disable
-        if (GUI.Button(new Rect((sw * (x + 0.19f)), (sh * 0.25f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonMusic))
+        if (GUI.Button(new Rect((sw * (xPosLabelRatio + 0.19f)), (sh * 0.25f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonMusic))
         {
 			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
 			
@@ -86,7 +86,7 @@ public class OptionsScript : MonoBehaviour {
 	
 		// Make the OnOff, Sound button. if it is pressed, game sound enable or disable
 
-        if (GUI.Button(new Rect((sw * (x + 0.19f)), (sh * 0.38f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonSound))
+        if (GUI.Button(new Rect((sw * (xPosLabelRatio + 0.19f)), (sh * 0.38f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonSound))
         {
 			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
 			
@@ -105,7 +105,7 @@ public class OptionsScript : MonoBehaviour {
         }
 		
 		// Make the Tilt and Wheel buttons. the chosen steering is saved and read when a level is loaded
-        if (GUI.Button(new Rect((sw * (x + 0.19f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonTilt))
+        if (GUI.Button(new Rect((sw * (xPosLabelRatio + 0.19f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonTilt))
         {
 			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
 			
@@ -114,7 +114,7 @@ public class OptionsScript : MonoBehaviour {
 			StyleButtonWheel.normal.background = (Texture2D)TextureWheelOff;
         }
 		
-        if (GUI.Button(new Rect((sw * (x + 0.27f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonWheel))
+        if (GUI.Button(new Rect((sw * (xPosLabelRatio + 0.27f)), (sh * 0.51f),((sw * 0.07f)),(sh * 0.135f)),"",StyleButtonWheel))
         {
 			if(PlayerPrefs.GetInt("SFX",1) != 0 && !ClickSoundAudioSource.isPlaying ) { ClickSoundAudioSource.Play(); }
 			

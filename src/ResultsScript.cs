@@ -77,35 +77,33 @@ public class ResultsScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(0,0,sw,sh), TextureBackgroundImage);
 		GUI.DrawTexture(new Rect(sw*0.325f,sh*0,sw*0.36f,sh*0.17f), TextureHeaderResultsImage);
 		
-		float RandLX=0.26f;
-		float RandLY=0.4f;
-		float zRandKY=0.08f;
+		float xPosLabelRatio=0.26f;
+		float wLabelRatio=0.4f;
+		float hLabelRatio=0.08f;
 		
-		float PosZerowRandKY=0.3465f;
+		float yPosNumberRatio=0.3465f;
 		
-		float yNumberRatio=0.04f;
+		float wNumberRatio=0.04f;
 		float hNumberRatio=0.07f;
 		
-		float yNumberRatioToChange=0.345f; 
-		
 		//RATING
-		GUI.DrawTexture(new Rect(sw*RandLX,sh*0.26f,sw*RandLY,sh*zRandKY), TextureRating);
+		GUI.DrawTexture(new Rect(sw*xPosLabelRatio,sh*0.26f,sw*wLabelRatio,sh*hLabelRatio), TextureRating);
 		// NumberOfStars is 0 to 3, so this list needs four textures.
 		GUI.DrawTexture(new Rect(sw*0.55f,sh*0.265f,sw*0.14f,sh*0.07f), ListOfRankingStarsTextures[NumberOfStars]);
 		
 		//RACE TIME
-		GUI.DrawTexture(new Rect(sw*RandLX,sh*0.34f,sw*RandLY,sh*zRandKY), TextureRaceTime);
+		GUI.DrawTexture(new Rect(sw*xPosLabelRatio,sh*0.34f,sw*wLabelRatio,sh*hLabelRatio), TextureRaceTime);
 		// Indices 0 to 9 are digit textures and index 10 is the separator. Minutes uses a single
 		// digit texture.
-		GUI.DrawTexture(new Rect(sw*0.55f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[Minutes]);
-		GUI.DrawTexture(new Rect(sw*0.569f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[10]);
-		GUI.DrawTexture(new Rect(sw*0.588f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[TensOfSeconds]);
-		GUI.DrawTexture(new Rect(sw*0.607f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[OnesOfSeconds]);
-		GUI.DrawTexture(new Rect(sw*0.626f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[10]);
-		GUI.DrawTexture(new Rect(sw*0.645f,sh*PosZerowRandKY,sw*yNumberRatio,sh*hNumberRatio), ListOfNumberTextures[OneTenthOfSeconds]);
+		GUI.DrawTexture(new Rect(sw*0.55f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[Minutes]);
+		GUI.DrawTexture(new Rect(sw*0.569f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[10]);
+		GUI.DrawTexture(new Rect(sw*0.588f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[TensOfSeconds]);
+		GUI.DrawTexture(new Rect(sw*0.607f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[OnesOfSeconds]);
+		GUI.DrawTexture(new Rect(sw*0.626f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[10]);
+		GUI.DrawTexture(new Rect(sw*0.645f,sh*yPosNumberRatio,sw*wNumberRatio,sh*hNumberRatio), ListOfNumberTextures[OneTenthOfSeconds]);
 		
 		//RESULT MESSAGE
-		GUI.DrawTexture(new Rect(sw*RandLX,sh*0.42f,sw*RandLY,sh*zRandKY), TextureDeliveryResult);
+		GUI.DrawTexture(new Rect(sw*xPosLabelRatio,sh*0.42f,sw*wLabelRatio,sh*hLabelRatio), TextureDeliveryResult);
 		GUI.DrawTexture(new Rect(sw*0.546f,sh*0.42f,sw*0.4f,sh*0.08f), ListOfResultTextures[ResultIndex]);
 		
 		//BUTTONS
