@@ -262,7 +262,7 @@ public class ResultsScript : MonoBehaviour
 		RaceMode=PlayerPrefs.GetInt("RaceMode",0);
 		
 		//RESULTS
-		float y=PlayerPrefs.GetInt("HighestLevelPassed",-1);
+		float HighestLevelPassed=PlayerPrefs.GetInt("HighestLevelPassed",-1);
 		
 		// An unfinished race shows zero stars and result texture 0. Stored progress and star
 		// counts are never lowered.
@@ -280,10 +280,10 @@ public class ResultsScript : MonoBehaviour
 				NumberOfStars=3;
 				ResultIndex=1;
 				
-				y=PlayerPrefs.GetInt("HighestLevelPassed",-1);
+				HighestLevelPassed=PlayerPrefs.GetInt("HighestLevelPassed",-1);
 				// HighestLevelPassed defaults to -1, so finishing track 0 counts. It is only ever
 				// raised.
-				if(ChosenTrackNumber>y) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
+				if(ChosenTrackNumber>HighestLevelPassed) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
 				}
 			
 			if((RaceTimeFloat > FixedBestTimeForLevel) && (RaceTimeFloat <= FixedBestTimeForLevel*1.5f))
@@ -291,8 +291,8 @@ public class ResultsScript : MonoBehaviour
 				NumberOfStars=2;
 				ResultIndex=1;
 				
-				y=PlayerPrefs.GetInt("HighestLevelPassed",-1);
-				if(ChosenTrackNumber>y) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
+				HighestLevelPassed=PlayerPrefs.GetInt("HighestLevelPassed",-1);
+				if(ChosenTrackNumber>HighestLevelPassed) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
 				}
 				
 			if(RaceTimeFloat > FixedBestTimeForLevel*1.5f)
@@ -300,18 +300,16 @@ public class ResultsScript : MonoBehaviour
 				NumberOfStars=1;
 				ResultIndex=1;
 				
-				y=PlayerPrefs.GetInt("HighestLevelPassed",-1);
-				if(ChosenTrackNumber>y) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
+				HighestLevelPassed=PlayerPrefs.GetInt("HighestLevelPassed",-1);
+				if(ChosenTrackNumber>HighestLevelPassed) PlayerPrefs.SetInt("HighestLevelPassed",ChosenTrackNumber);
 				}
 			}
 		
 		//SAVE NUMBER OF STARS
-		int ChosenTrackNumber2=PlayerPrefs.GetInt("ChosenTrack",0);
-		
-		int x=PlayerPrefs.GetInt("NumberOfStarsAtLevel"+ChosenTrackNumber2,0);
+		int BestNumberOfStars=PlayerPrefs.GetInt("NumberOfStarsAtLevel"+ChosenTrackNumber,0);
 		
 		// Keeps the best star count per track under keys like "NumberOfStarsAtLevel3".
-		if(NumberOfStars>x) PlayerPrefs.SetInt("NumberOfStarsAtLevel"+ChosenTrackNumber2,NumberOfStars);
+		if(NumberOfStars>BestNumberOfStars) PlayerPrefs.SetInt("NumberOfStarsAtLevel"+ChosenTrackNumber,NumberOfStars);
 		}
 		
 	}
