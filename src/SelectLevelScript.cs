@@ -63,26 +63,26 @@ public class SelectLevelScript : MonoBehaviour
 		        
 		        float levelButtonWidth = 0.08f;
 		        float levelButtonHeight = 0.13f;
-		        float width = 0.11f;
-		        float height = 0.15f;
-		        float stepByX = 0.2f;
-		        float stepByY = stepByX + 0.09f;
+		        float stepByX = 0.11f;
+		        float stepByY = 0.15f;
+		        float firstRowY = 0.2f;
+		        float firstRowStarsY = firstRowY + 0.09f;
 		        
 		        // -1 means no level has been passed yet, which opens only level 0 below.
 		        int HighestLevelCompleted = PlayerPrefs.GetInt("HighestLevelPassed", -1);
 		        
-		        Rect firstLevelRect = new Rect(sw * 0.24f + sw * width * j, sh * stepByX + sh * height * i, sw * levelButtonWidth, sh * levelButtonHeight); 
-		        GUI.DrawTexture(firstLevelRect, ListOfLevelImages[currentTrackIndex]);
+		        Rect levelRect = new Rect(sw * 0.24f + sw * stepByX * j, sh * firstRowY + sh * stepByY * i, sw * levelButtonWidth, sh * levelButtonHeight); 
+		        GUI.DrawTexture(levelRect, ListOfLevelImages[currentTrackIndex]);
 		        
-		        Rect ratingStarsForFirstLevelRect = new Rect(sw * 0.235f + sw * width * j, sh * stepByY + sh * height * i, sw * 0.09f, sh * 0.05f); 
+		        Rect ratingStarsRect = new Rect(sw * 0.235f + sw * stepByX * j, sh * firstRowStarsY + sh * stepByY * i, sw * 0.09f, sh * 0.05f); 
 		        // The star count read from prefs indexes the star textures, so every stored count
 		        // must stay below ListOfRatingStarsTextures.Count.
-		        GUI.DrawTexture(ratingStarsForFirstLevelRect, ListOfRatingStarsTextures[ListOfNumberOfRatingStarsForLevel[currentTrackIndex]]);
+		        GUI.DrawTexture(ratingStarsRect, ListOfRatingStarsTextures[ListOfNumberOfRatingStarsForLevel[currentTrackIndex]]);
 				
 				
 		        // The button shares the thumbnail rect and has an empty label, so the drawn image
 		        // shows through as the clickable face.
-		        if (GUI.Button(firstLevelRect, string.Empty, MenuButtonLevelStyle))
+		        if (GUI.Button(levelRect, string.Empty, MenuButtonLevelStyle))
 				{	
 					if (HighestLevelCompleted == -1)
 					{
