@@ -351,40 +351,38 @@ public class TouchInputScript : MonoBehaviour
 	
 	public void ScaleGUITextures()
 	{
-		float ScaleFactor = 800;
+		float scalingFactorWidth = 800;
 		// Sizes are authored for an 800 px wide screen, so a 1600 px screen doubles every inset.
-		float HeightScaleFactor = Screen.width / ScaleFactor;
-		
-		float HelperWidth = GUITextureWheel.pixelInset.width * HeightScaleFactor;
+		float ScaleFactor = Screen.width / scalingFactorWidth;
 		
 		Rect WheelInset = GUITextureWheel.pixelInset;
-		WheelInset.width = HelperWidth;
-		WheelInset.height = WheelInset.height * HeightScaleFactor;
+		WheelInset.width = WheelInset.width * ScaleFactor;
+		WheelInset.height = WheelInset.height * ScaleFactor;
 		GUITextureWheel.pixelInset = WheelInset;
 		
 		Rect WheelHelperInset = GUITextureWheelHelper.pixelInset;
-		WheelHelperInset.width = WheelHelperInset.width * HeightScaleFactor;
-		WheelHelperInset.height = WheelHelperInset.height * HeightScaleFactor;
+		WheelHelperInset.width = WheelHelperInset.width * ScaleFactor;
+		WheelHelperInset.height = WheelHelperInset.height * ScaleFactor;
 		GUITextureWheelHelper.pixelInset = WheelHelperInset;
 		
 		Rect BrakeInset = GUITextureButtonBrake.pixelInset;
-		BrakeInset.width = BrakeInset.width * HeightScaleFactor;
-		BrakeInset.height = BrakeInset.height * HeightScaleFactor;
+		BrakeInset.width = BrakeInset.width * ScaleFactor;
+		BrakeInset.height = BrakeInset.height * ScaleFactor;
 		GUITextureButtonBrake.pixelInset = BrakeInset;
 		
 		Rect GasInset = GUITextureButtonGas.pixelInset;
-		GasInset.width = GasInset.width * HeightScaleFactor;
-		GasInset.height = GasInset.height * HeightScaleFactor;
+		GasInset.width = GasInset.width * ScaleFactor;
+		GasInset.height = GasInset.height * ScaleFactor;
 		GUITextureButtonGas.pixelInset = GasInset;
 		
 		Rect CameraIcon0Inset = GUITextureCameraIcon0.pixelInset;
-		CameraIcon0Inset.width = CameraIcon0Inset.width * HeightScaleFactor;
-		CameraIcon0Inset.height = CameraIcon0Inset.height * HeightScaleFactor;
+		CameraIcon0Inset.width = CameraIcon0Inset.width * ScaleFactor;
+		CameraIcon0Inset.height = CameraIcon0Inset.height * ScaleFactor;
 		GUITextureCameraIcon0.pixelInset = CameraIcon0Inset;
 		
 		Rect CameraIcon1Inset = GUITextureCameraIcon1.pixelInset;
-		CameraIcon1Inset.width = CameraIcon1Inset.width * HeightScaleFactor;
-		CameraIcon1Inset.height = CameraIcon1Inset.height * HeightScaleFactor;
+		CameraIcon1Inset.width = CameraIcon1Inset.width * ScaleFactor;
+		CameraIcon1Inset.height = CameraIcon1Inset.height * ScaleFactor;
 		GUITextureCameraIcon1.pixelInset = CameraIcon1Inset;
 	}
 	
