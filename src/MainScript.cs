@@ -201,7 +201,7 @@ public class MainScript : MonoBehaviour
 			GUI.depth = -10;
 			// Centred at the texture's own pixel size, not scaled; integer division can leave the
 			// box one pixel off centre.
-			GUI.Box(new Rect((float)((Screen.width-TextureLoadingScreen.width)/2),(float) ((Screen.height-TextureLoadingScreen.height)/2),(float)TextureLoadingScreen.width,(float)TextureLoadingScreen.height), TextureLoadingScreen);
+			GUI.Box(new Rect((Screen.width-TextureLoadingScreen.width)/2,(Screen.height-TextureLoadingScreen.height)/2,TextureLoadingScreen.width,TextureLoadingScreen.height), TextureLoadingScreen);
 		}
 		if(!Application.isLoadingLevel )
 		{ TextureLoadingScreenOn = false; }

@@ -135,7 +135,7 @@ public class OptionsScript : MonoBehaviour {
 		if (LoadingScreenOn)
 		{
 			GUI.depth = -10;
-			GUI.Box(new Rect((float)((Screen.width-TextureLoadingScreen.width)/2),(float) ((Screen.height-TextureLoadingScreen.height)/2),(float)TextureLoadingScreen.width,(float)TextureLoadingScreen.height), TextureLoadingScreen);
+			GUI.Box(new Rect((Screen.width-TextureLoadingScreen.width)/2,(Screen.height-TextureLoadingScreen.height)/2,TextureLoadingScreen.width,TextureLoadingScreen.height), TextureLoadingScreen);
 		}
 		if(!Application.isLoadingLevel )
 		{ LoadingScreenOn = false; }
@@ -179,12 +179,12 @@ public class OptionsScript : MonoBehaviour {
 		
 			// With no saved value, Wheel is the default; any other stored value leaves both button
 			// backgrounds unchanged.
-			if(PlayerPrefs.GetInt("Steering", (int)SteeringModeType.Wheel) == (int)SteeringModeType.Tilt)
+			if(PlayerPrefs.GetInt("Steering", SteeringModeType.Wheel) == SteeringModeType.Tilt)
 			{
 				StyleButtonTilt.normal.background = (Texture2D)TextureTiltOn;
 				StyleButtonWheel.normal.background = (Texture2D)TextureWheelOff;
 			}
-			else if(PlayerPrefs.GetInt("Steering", (int)SteeringModeType.Wheel) == (int)SteeringModeType.Wheel)
+			else if(PlayerPrefs.GetInt("Steering", SteeringModeType.Wheel) == SteeringModeType.Wheel)
 			{
 				StyleButtonTilt.normal.background = (Texture2D)TextureTiltOff;
 				StyleButtonWheel.normal.background = (Texture2D)TextureWheelOn;
