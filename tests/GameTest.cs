@@ -66,6 +66,6 @@ public abstract class GameTest
 	protected void ParkStopped()
 	{
 		EnterAllFourWheels();
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 	}
 }

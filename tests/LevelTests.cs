@@ -22,7 +22,7 @@ public class LevelTests : GameTest
 	public void PauseFreezesTimeAndAudioAndBackRestoresThem()
 	{
 		Game.Click(760, 40);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(AudioListener.pause);
 		Assert.True(Shows("DrawTexture GamePaused"));
@@ -99,7 +99,7 @@ public class LevelTests : GameTest
 		ParkStopped();
 		Assert.False(LapTimeManagerScript.RaceFinishedForPlayer);
 		Game.Speed(0, 0, 0);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.Equal(1, Reported("Sound HornSoundAudioSource"));
 		Assert.True(LapTimeManagerScript.RaceFinishedForPlayer && LapTimeManagerScript.LevelCompleted);
 	}
@@ -138,7 +138,7 @@ public class LevelTests : GameTest
 	{
 		Game.Wait(15.05f);
 		ParkStopped();
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.Equal(new[] { "Number0", "Number10", "Number1", "Number5", "Number10", "Number0" },
 			Game.Screen().Where(line => line.StartsWith("DrawTexture Number")).Select(line => line.Split(' ')[1]));
 		Assert.True(Shows("DrawTexture RankingStars2"));

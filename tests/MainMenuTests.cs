@@ -27,7 +27,7 @@ public class MainMenuTests : GameTest
 		Game.Click(200, 260);
 		Assert.True(Shows("Label Programming and design:"));
 		Game.Click(390, 320);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.False(Shows("Window SkinCreditsWindow"));
 		Assert.Equal("Main", Game.Scene);
 	}
@@ -44,10 +44,10 @@ public class MainMenuTests : GameTest
 	{
 		Game.Click(690, 12);
 		Assert.Equal(1, Reported("OpenURL http://www.google.com/intl/en/policies/privacy/partners/"));
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Window SkinCookieWindow.window"));
 		Game.Click(760, 12);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.False(Shows("Window SkinCookieWindow.window"));
 		Assert.False(Find<MainScript>("MainMenu").showCookieDialog());
 	}

@@ -11,7 +11,7 @@ public class MenuTests : GameTest
 	void VisitSelectLevel()
 	{
 		Game.Click(200, 180);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 	}
 
 	[Fact]
@@ -33,12 +33,12 @@ public class MenuTests : GameTest
 	{
 		Game.Click(200, 240);
 		Game.Click(360, 150);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonMusic TextureOffImage"));
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn", 1));
 		Assert.False(JukeboxScript.instance.AudioSourceMenuBackgroundMusic.isPlaying);
 		Game.Click(360, 150);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonMusic TextureOnImage"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn", 0));
 		Assert.True(JukeboxScript.instance.AudioSourceMenuBackgroundMusic.isPlaying);
@@ -49,7 +49,7 @@ public class MenuTests : GameTest
 	{
 		Game.Click(200, 240);
 		Game.Click(360, 210);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonSound TextureOffImage"));
 		int clicks = Reported("Sound ClickSoundAudioSource");
 		Game.Click(530, 320);
@@ -63,10 +63,10 @@ public class MenuTests : GameTest
 	public void OptionsSteeringSavesTheChoiceAndTiltMovesTheBrakeLeft()
 	{
 		Game.Click(200, 240);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonWheel TextureWheelOn"));
 		Game.Click(360, 270);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonTilt TextureTiltOn"));
 		Assert.True(Shows("Button StyleButtonWheel TextureWheelOff"));
 		Assert.Equal(SteeringModeType.Tilt, PlayerPrefs.GetInt("Steering", -1));
@@ -82,7 +82,7 @@ public class MenuTests : GameTest
 		Game.Click(700, 360);
 		Game.Click(200, 240);
 		Game.Click(420, 270);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.True(Shows("Button StyleButtonTilt TextureTiltOff"));
 		Assert.True(Shows("Button StyleButtonWheel TextureWheelOn"));
 		Assert.Equal(SteeringModeType.Wheel, PlayerPrefs.GetInt("Steering", -1));
@@ -132,7 +132,7 @@ public class MenuTests : GameTest
 		VisitSelectLevel();
 		Assert.True(Shows("Window SkinRateWindow.window"));
 		Game.Click(450, 300);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.False(Shows("Window SkinRateWindow.window"));
 
 		PlayerPrefs.SetInt("RateMenuShownCounter", 11);
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
 		Game.Click(330, 300);
 		Assert.Equal(1, Reported("OpenURL " + MainScript.RateAddress));
 		Assert.Equal("SelectLevel", Game.Scene);
-		Game.Wait(0.02f);
+		Game.Wait(Engine.Step);
 		Assert.False(Shows("Window SkinRateWindow.window"));
 		Game.Click(700, 360);
 		VisitSelectLevel();
